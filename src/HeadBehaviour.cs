@@ -1,0 +1,64 @@
+using UnityEngine;
+
+public class HeadBehaviour : MonoBehaviour {
+
+    private bool LowBlood;
+    private bool blink;
+    public Texture EyesOpen;
+    public Texture EyesClose;
+    public GameManager gm;
+    public Renderer mr;
+    private float blinkTimer;
+    private float blinkInterval;
+    public bool CloseYourEyes;
+
+    void Start ()
+    {
+        mr = GetComponent<MeshRenderer>();
+    }
+	
+	void Update ()
+    {
+        // && binds before ||, so this is (low blood and not yet flagged) or CloseYourEyes; once
+        // LowBlood is set the eyes stay shut for good.
+        if (gm.bloodLevel < 1500f && !LowBlood || CloseYourEyes)
+        {
+            LowBlood = true;
+            mr.material.mainTexture = EyesClose;
+        }
+
+        if (!LowBlood && !CloseYourEyes)
+        {
+            if (!blink)
+            {
+                if (blinkInterval < Time.time)
+                {
+                    blink = true;
+                    mr.material.mainTexture = EyesClose;
+                    // Eyes stay shut for a random 0.5 to 1 second.
+                    blinkTimer = Time.time + Random.Range(1.5f - 1f, 1.5f - 0.5f);
+                }
+            }
+            else
+            {
+                if (blinkTimer < Time.time)
+                {
+                    blink = false;
+                    mr.material.mainTexture = EyesOpen;
+                    // Next blink comes 5 to 12 seconds after the eyes reopen.
+                    blinkInterval = Time.time + Random.Range(5 * 1f, 5 * 1f + 7f);
+                }
+            }
+        }
+    }
+
+    void OnCollisionEnter(Collision other)
+    {
+        if (other.gameObject.tag == "inst")
+        {
+            // Fires once per contact start, so each separate hit from an "inst" object costs 50
+            // blood.
+            gm.bloodLevel -= 50f;
+        }
+    }
+}
