@@ -13,9 +13,8 @@ public class MaskConnection : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // levelCurrent is 1-based with a default of 1, so mission index 0 is used when the key is
-        // absent.
-        gm = mc.mission[PlayerPrefs.GetInt("levelCurrent", 1) - 1].GetComponent<gMission>();
+        // levelCurrent is the mission's own index, as MissionController activates it.
+        gm = mc.mission[PlayerPrefs.GetInt("levelCurrent")].GetComponent<gMission>();
         if (gm.MaskRequired)
             MaskRequired = true;
         else
