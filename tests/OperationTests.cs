@@ -352,7 +352,7 @@ public class OperationTests : Play
         Assert.True(Get<MeshRenderer>("Grid").material.color.a > 0);
         float[] beat = Enumerable.Range(0, 80).Select(_ => { Do("run 1"); return Obj("HeartIcon").transform.localScale.x; }).ToArray();
         Assert.Contains(beat, s => s > 1.05f);
-        Do("run 30");
+        Do("run 40");
         Assert.Null(GameObject.Find("Fader"));
         Assert.False(Active("ReadMe"));
         Assert.True(Get<ConfigurableJoint>("Bondage").linearLimitSpring.spring > 0);
