@@ -87,7 +87,7 @@ public static class Host
 
     /// <summary>An object by name, or by the end of its path of parents (Parent/Child).</summary>
     public static GameObject Find(string path, bool inactiveToo = false) =>
-        Engine.Objects.FirstOrDefault(g => (inactiveToo || g.activeInHierarchy) && (Path(g) == path || Path(g).EndsWith("/" + path)))
+        Engine.Objects.FirstOrDefault(g => (inactiveToo || g.activeInHierarchy) && ("/" + Path(g)).EndsWith("/" + path))
         ?? throw new ArgumentException("No object " + path);
 
     static GameObject Body(string path)

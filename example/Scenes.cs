@@ -57,6 +57,13 @@ public static class Scenes
         return i;
     }
 
+    static GameObject Trigger(string name, GameObject parent = null, params Type[] components)
+    {
+        GameObject go = Obj(name, parent, components.Prepend(typeof(Collider)).ToArray());
+        go.GetComponent<Collider>().isTrigger = true;
+        return go;
+    }
+
     /// <summary>A physical thing on the table: collider, rigidbody and a renderer, at x, z (y 1).</summary>
     static GameObject Thing(string name, float x, float z, float scale = 1, bool kinematic = false, string tag = "Untagged")
     {
@@ -280,8 +287,7 @@ public static class Scenes
         scalpel.AddComponent<OrganSND>();
         Thing("Clipper", -4, 4, 0.6f, false, "mashinka").AddComponent<InstrumentToTop>();
         GameObject syringe = Thing("Syringe", 2, 4, 0.6f, false, "inst");
-        GameObject needle = Obj("Needle", syringe, typeof(Collider));
-        needle.GetComponent<Collider>().isTrigger = true;
+        GameObject needle = Trigger("Needle", syringe);
         needle.transform.localScale = Vector3.one * 0.5f;
         GameObject anaesthetised = Hidden(Obj("AnaesteticText", null, typeof(TextMesh)));
         anaesthetised.GetComponent<TextMesh>().text = "Anaesthetised!";
@@ -311,9 +317,8 @@ public static class Scenes
 
         MissionController mc = Obj("missionController").AddComponent<MissionController>();
         GameObject mask = Thing("Mask", 4, 4, 0.8f);
-        GameObject maskPlace = Obj("MaskPlace", null, typeof(Collider), typeof(MeshRenderer));
+        GameObject maskPlace = Trigger("MaskPlace", null, typeof(MeshRenderer));
         maskPlace.transform.position = new Vector3(-5.5f, 1, -1.3f);
-        maskPlace.GetComponent<Collider>().isTrigger = true;
         MaskConnection mcon = maskPlace.AddComponent<MaskConnection>();
         mcon.mask = mask;
         mcon.mc = mc;
@@ -331,8 +336,7 @@ public static class Scenes
         nb.mc = mc;
         nb.HeShouldWearMask_Text = Hidden(Label("MaskWarning", null, "He should wear a mask").gameObject);
 
-        GameObject healZone = Obj("HealZone", null, typeof(Collider));
-        healZone.GetComponent<Collider>().isTrigger = true;
+        GameObject healZone = Trigger("HealZone");
         healZone.transform.position = new Vector3(1, 1, 0.5f);
         healZone.AddComponent<HealsAndBombs>();
         Thing("HealthPack", 5.5f, -2, 0.8f, false, "HealthPack");
@@ -351,8 +355,7 @@ public static class Scenes
         for (int level = 0; level < 30; level++)
         {
             int pattern = level % 4, organ = new[] { 1, 3, 0, 4 }[pattern];
-            GameObject area = Hidden(Obj("Mission" + level, null, typeof(Collider)));
-            area.GetComponent<Collider>().isTrigger = true;
+            GameObject area = Hidden(Trigger("Mission" + level));
             area.transform.position = new Vector3(new[] { 0, 3, -4.5f, 0 }[pattern], 1, 0.5f);
             area.transform.localScale = Vector3.one * (pattern == 3 ? 14 : 5);
             gMission m = area.AddComponent<gMission>();
