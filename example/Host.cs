@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>The example's commands (README.md lists them): each passes input or contacts on to the engine stand-in.</summary>
 public static class Host
@@ -25,7 +26,14 @@ public static class Host
                     for (int i = int.Parse(a[1]); i > 0; i--) Engine.Frame();
                     break;
                 case "call":
-                    Find(a[1]).SendMessage(a[2], a.Length > 3 ? Arg(string.Join(" ", a.Skip(3))) : null);
+                    GameObject target = Find(a[1]);
+                    if (target.GetComponent<Button>() is Button button && !button.enabled) Console.WriteLine(a[1] + "'s button is disabled: nothing sent");
+                    else if (a[2] == "SetActive") target.SetActive(bool.Parse(a[3]));
+                    else target.SendMessage(a[2], a.Length > 3 ? Arg(string.Join(" ", a.Skip(3))) : null);
+                    break;
+                case "slide":
+                    Slider slider = Find(a[1]).GetComponent<Slider>() ?? throw new ArgumentException(a[1] + " has no slider");
+                    slider.value = Mathf.Clamp01(Number(a[2]));
                     break;
                 case "key":
                     if (!Enum.TryParse(a[1], out KeyCode key)) throw new ArgumentException("Unknown key " + a[1]);
@@ -98,7 +106,7 @@ public static class Host
 
     static void Show(GameObject g)
     {
-        Console.WriteLine(Path(g) + ": active=" + g.activeSelf + " tag=" + g.tag + " position=" + g.transform.position + " scale=" + g.transform.localScale
+        Console.WriteLine(Path(g) + ": active=" + g.activeSelf + " tag=" + g.tag + " position=" + g.transform.position + " rotation=" + Format(g.transform.rotation) + " scale=" + g.transform.localScale
             + " children=" + Format(Enumerable.Range(0, g.transform.childCount).Select(i => g.transform.GetChild(i).gameObject)));
         foreach (Component c in g.GetComponents<Component>().Where(c => !(c is Transform)))
         {
@@ -117,8 +125,9 @@ public static class Host
             case float f: return f.ToString("0.###", CultureInfo.InvariantCulture);
             case IEnumerable list: return "[" + string.Join(", ", list.Cast<object>().Select(Format)) + "]";
         }
-        if (v.GetType().IsDefined(typeof(SerializableAttribute), false) && v.GetType().IsClass)
+        string text = Convert.ToString(v, CultureInfo.InvariantCulture);
+        if (text == v.GetType().FullName && (v.GetType().IsValueType || v.GetType().IsDefined(typeof(SerializableAttribute), false)))
             return "{" + string.Join(" ", v.GetType().GetFields().Select(f => f.Name + "=" + Format(f.GetValue(v)))) + "}";
-        return Convert.ToString(v, CultureInfo.InvariantCulture);
+        return text;
     }
 }

@@ -345,7 +345,7 @@ public static class Scenes
 
         // Missions, one a level index, from four patterns: the chest, the belly under anaesthetic,
         // the head under a mask, and everything against the timer of doom.
-        string[] tasks = { "Replace the heart", "Anaesthetise the stomach, then replace it", "Put the mask on, then replace the brain", "Replace the liver before the time runs out" };
+        string[] tasks = { "Replace the heart", "Anaesthetise the stomach and the liver, then replace the stomach", "Put the mask on, then replace the brain", "Replace the liver before the time runs out" };
         Text timeLeft = Label("TimeLeft", null);
         timeLeft.gameObject.SetActive(false);
         mc.mission = new GameObject[30];
@@ -363,7 +363,7 @@ public static class Scenes
             m.time = 40;
             m.WrongOrgans = new List<GameObject> { old[organ] };
             m.CorrectOrgans = new List<GameObject> { fresh[organ] };
-            m.AnaesteticTarget = pattern == 1 ? new List<GameObject> { old[organ] } : new List<GameObject>();
+            m.AnaesteticTarget = pattern == 1 ? new List<GameObject> { old[organ], old[4] } : new List<GameObject>();
             m.MaskRequired = pattern == 2;
             m.DisabledObjects = fresh.Where((g, i) => i != organ).ToList();
             if (pattern != 2) m.DisabledObjects.AddRange(new[] { napkin, nb.Button1, nb.Button2 });

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -184,15 +185,28 @@ public class MenuTests : Play
     public void RandomLevelIsUnlockedAndInAnOpenTierThenTheGameStarts()
     {
         Menu("lvlStar_id=5 2");
-        for (int i = 0; i < 30; i++)
-        {
-            Do("call MenuManager BTN_RandomLevel");
-            Assert.Contains(Pref("levelCurrent"), new[] { 0, 5 });
-        }
+        Assert.All(Draws(30), level => Assert.Contains(level, new[] { 0, 5 }));
+        // 15 stars open levels 10-19; level 20 is open but its tier is not.
+        Menu(ThreeStars(10, 5).Concat(new[] { "lvlStar_id=0 -1", "lvlStar_id=5 0" }).ToArray());
+        int[] draws = Draws(30);
+        Assert.All(draws, level => Assert.True(level == 5 || level >= 10 && level <= 14));
+        Assert.Contains(draws, level => level >= 10);
+        Menu(ThreeStars(20, 6).Append("lvlStar_id=26 2").ToArray());
+        draws = Draws(30);
+        Assert.All(draws, level => Assert.True(level == 5 || level >= 10 && level <= 14 || level >= 20 && level <= 26));
+        Assert.Contains(draws, level => level >= 20);
         Do("call MenuManager BTN_StartGameFromShop", "run 1");
         Assert.Equal("Game", Application.loadedLevelName);
         Assert.True(Active("Mission" + Pref("levelCurrent")));
     }
+
+    static IEnumerable<string> ThreeStars(int first, int count) => Enumerable.Range(first, count).Select(i => "lvlStar_id=" + i + " 3");
+
+    static int[] Draws(int count) => Enumerable.Range(0, count).Select(i =>
+    {
+        Do("call MenuManager BTN_RandomLevel");
+        return Pref("levelCurrent");
+    }).ToArray();
 
     [Fact]
     public void ShopPageOpensOnceFromEitherFlagAndBackShowsThePage()
@@ -221,11 +235,13 @@ public class MenuTests : Play
         Assert.Equal("1", Text("LevelButton1/Label"));
         Assert.False(Active("LevelButton1/Off1") || Active("LevelButton1/On2"));
         Assert.Equal("LevelButtonLocked", Sprite("LevelButton3"));
-        Assert.False(Get<UnityEngine.UI.Button>("LevelButton3").enabled);
+        Do("call LevelButton3 LoadLevel", "run 2");
+        Assert.Equal("MainMenu", Application.loadedLevelName);
         Do("call tgGame btnOptionsOnOff true");
         Assert.True(Active("OptionsPopup"));
-        Get<UnityEngine.UI.Slider>("SoundSlider").value = 0;
-        Do("run 1");
+        Do("slide SoundSlider 0.3", "run 1");
+        Assert.Equal(0.3f, AudioListener.volume);
+        Do("slide SoundSlider 0", "run 1");
         Assert.Equal(0, Pref("sound"));
         Assert.Equal("SoundOff", Sprite("SoundButton"));
         Do("call tgGame btnSoundOnOff");

@@ -13,7 +13,7 @@ public class OperationTests : Play
         Level(1);
         Assert.True(Active("Mission1") && Active("MissionPanel1"));
         Assert.False(Active("Mission0") || Active("MissionPanel0"));
-        Assert.Equal("Anaesthetise the stomach, then replace it", Text("Tablet"));
+        Assert.Equal("Anaesthetise the stomach and the liver, then replace the stomach", Text("Tablet"));
         Assert.Equal(new[] { "WrongOrgan", "CorrectOrgan", "Untagged" }, new[] { Obj("Stomach").tag, Obj("NewStomach").tag, Obj("Heart").tag });
         Assert.False(Active("NewHeart") || Active("Napkin") || Active("TimeLeft"));
         Assert.Equal(1, Busy(Organ.Stomach));
@@ -149,7 +149,9 @@ public class OperationTests : Play
         Assert.True(Mission(1).Anaesteted[0]);
         Assert.Contains("_EmissionColor=RGBA(0.000, 0.000, 0.000", Get<MeshRenderer>("Stomach").material.ToString());
         Assert.True(Active("AnaesteticText(Clone)"));
-        Do("run 1", "exit Needle Stomach", "enter Needle Stomach");
+        Do("run 1", "exit Needle Stomach", "enter Needle Stomach", "enter Needle Liver");
+        Assert.True(Mission(1).Anaesteted[1]);
+        Assert.Contains("_EmissionColor=RGBA(0.000, 0.000, 0.000", Get<MeshRenderer>("Liver").material.ToString());
         Assert.Single(Engine.Objects, g => g.name == "AnaesteticText(Clone)");
         Do("run 160");
         Assert.False(Active("AnaesteticText(Clone)"));
@@ -227,9 +229,9 @@ public class OperationTests : Play
     public void WinWaitsForAnaestheticThenRemovalThenPlacementForThreeSeconds()
     {
         Level(1);
-        Do("exit Mission1 Stomach", "enter Mission1 NewStomach", "run 200");
+        Do("enter Needle Stomach", "exit Mission1 Stomach", "enter Mission1 NewStomach", "run 200");
         Assert.Equal(0, Mission(1).WinTimer);
-        Do("enter Mission1 Stomach", "enter Needle Stomach", "run 200");
+        Do("enter Mission1 Stomach", "enter Needle Liver", "run 200");
         Assert.Equal(0, Mission(1).WinTimer);
         Do("exit Mission1 Stomach", "exit Mission1 NewStomach", "run 200");
         Assert.Equal(0, Mission(1).WinTimer);
@@ -254,7 +256,7 @@ public class OperationTests : Play
         Do("run 160");
         Assert.True(Active("StarOn1") && !Active("StarOn2"));
         Assert.Equal(3, Pref("lvlStar_id=0"));
-        Do("set levelCurrent 9", "call tgGame btnRestart", "run 4000", "enter Needle Stomach", "exit Mission9 Stomach", "enter Mission9 NewStomach", "run 160");
+        Do("set levelCurrent 9", "call tgGame btnRestart", "run 4000", "enter Needle Stomach", "enter Needle Liver", "exit Mission9 Stomach", "enter Mission9 NewStomach", "run 160");
         Assert.True(Active("StarOn0") && !Active("StarOn1"));
         Assert.Equal(1, Pref("lvlStar_id=9"));
         Assert.InRange(Pref("lvlTimeBest9"), 82, 83);
