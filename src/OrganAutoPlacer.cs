@@ -25,8 +25,8 @@ public class OrganAutoPlacer : MonoBehaviour {
 	gOrgans gorgans;
 
 	/// <summary>
-	/// Frees the current slot first so the organ may pick it again. With no free slot, FreePlaces
-	/// is empty and indexing it throws.
+	/// Frees the current slot first so the organ may pick it again. With no free slot the organ
+	/// stays where it is, unplaced.
 	/// </summary>
 	public void StartAutoPlacement(){
 		BreakOrgan ();
@@ -40,6 +40,7 @@ public class OrganAutoPlacer : MonoBehaviour {
 				Indexes.Add(i);
 			}
 		}
+		if(FreePlaces.Count == 0) return;
 		int randomFreePlace = Random.Range(0, FreePlaces.Count);
 		TargetTransform = FreePlaces[randomFreePlace];
 		MyPlaces.busy[Indexes[randomFreePlace]] = true;

@@ -127,7 +127,7 @@ public class gMission : MonoBehaviour
             // Reading .material gives each organ its own material instance, so the pulse does not
             // spread to other objects sharing the material.
             if(rend[i]!=null)
-                rend[i].material.EnableKeyword("_EmissionColor");
+                rend[i].material.EnableKeyword("_EMISSION");
         }
     }
 
@@ -185,7 +185,7 @@ public class gMission : MonoBehaviour
             }
             
 
-            if (isRemoved[i])
+            if (isRemoved[i] == false)
             {
                 OldStillThere = true;
             }

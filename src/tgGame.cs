@@ -113,8 +113,8 @@ public class tgGame : MonoBehaviour
         } // if PlayerPrefs.GetInt("sound")
 
         // Unlock pass: a locked level becomes 0 once the level before it has at least one star.
-        // The bound is fixed at 5, so it reaches levelStars2 to levelStars5.
-        for (int i = 0; i < 5; i++)
+        // It reaches levelStars2 to the last level.
+        for (int i = 0; i < PlayerPrefs.GetInt("levelMax"); i++)
         {
             Debug.Log(PlayerPrefs.GetInt("levelStars" + (i + 1)));
             if (PlayerPrefs.GetInt("levelStars" + (i + 1)) < 0)
@@ -390,7 +390,7 @@ public class tgGame : MonoBehaviour
 
     public void Save()
     {
-        PlayerPrefs.SetInt("scores", (PlayerPrefs.GetInt("scores") + scoresOnCurrentLevel));
+        PlayerPrefs.Save();
     }
 
     public void btnSoundOnOff()
@@ -408,6 +408,7 @@ public class tgGame : MonoBehaviour
             imgSoundBtn.sprite = spSoundOff;
             AudioListener.volume = 0;
         }
+        sliderSound.value = AudioListener.volume;
     }
 
     public void btnSoundSet(int x)
@@ -418,12 +419,17 @@ public class tgGame : MonoBehaviour
             PlayerPrefs.SetInt("sound", 1);
             imgSoundBtn.sprite = spSoundOn;
             AudioListener.volume = 1;
+            if (sliderSound.value == 0)
+            {
+                sliderSound.value = 1;
+            }
         }
         else
         {
             PlayerPrefs.SetInt("sound", 0);
             imgSoundBtn.sprite = spSoundOff;
             AudioListener.volume = 0;
+            sliderSound.value = 0;
         }
 
     }

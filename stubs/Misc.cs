@@ -50,6 +50,8 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => ints[key] = value;
         public static bool HasKey(string key) => ints.ContainsKey(key);
         public static void DeleteAll() => ints.Clear();
+        // The values live in memory for the whole run, so there is nothing to write out.
+        public static void Save() { }
     }
 
     public static class Debug

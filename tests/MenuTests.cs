@@ -228,13 +228,18 @@ public class MenuTests : Play
     [Fact]
     public void TemplateMenuPicksLevelsSetsSoundAndOpensLinks()
     {
-        Menu("levelStars1 2");
+        Menu("levelStars1 2", "levelStars5 1");
+        Do("load Loading", "set sound 0", "load MainMenu", "run 1");
+        Assert.Equal(new[] { 0f, 0f }, new[] { Pref("sound"), AudioListener.volume });
+        Do("call tgGame btnSoundOnOff", "run 1");
+        Assert.Equal(1, AudioListener.volume);
         Do("call tgGame btnStart");
         Assert.True(Active("LevelsPanel"));
         Assert.False(Active("StartPanel"));
         Assert.Equal("1", Text("LevelButton1/Label"));
         Assert.False(Active("LevelButton1/Off1") || Active("LevelButton1/On2"));
         Assert.Equal("LevelButtonLocked", Sprite("LevelButton3"));
+        Assert.Equal("LevelButton", Sprite("LevelButton6"));
         Do("call LevelButton3 LoadLevel", "run 2");
         Assert.Equal("MainMenu", Application.loadedLevelName);
         Do("call tgGame btnOptionsOnOff true");
@@ -246,6 +251,10 @@ public class MenuTests : Play
         Assert.Equal("SoundOff", Sprite("SoundButton"));
         Do("call tgGame btnSoundOnOff");
         Assert.Equal(1, Pref("sound"));
+        Do("slide SoundSlider 0.3", "run 1", "call tgGame btnSoundOnOff", "run 1");
+        Assert.Equal(new[] { 0f, 0f }, new[] { Pref("sound"), AudioListener.volume });
+        Do("call tgGame btnSoundSet 1", "run 1");
+        Assert.Equal(1, AudioListener.volume);
         Do("call Links OpenURLstr https://example.com", "call YoutubeButton Click_YoutubeButton", "call tgGame OpenGameURL https://example.org", "call tgGame btnQuit");
         Assert.Contains("OpenURL https://example.com", output.ToString());
         Assert.Contains("OpenURL https://www.youtube.com/", output.ToString());

@@ -30,7 +30,11 @@ public class OperationTests : Play
     public void DraggedOrganFollowsThePointerAndSettlesInAFreeSlotOfItsType()
     {
         Level(0);
-        Do("hit Heart Scalpel 5", "point Heart", "down", "run 1", "mouse 400 100", "run 40");
+        Get<AllOrgansCorrectPlaces>("AllOrgansCorrectPlaces").AllPlaces[(int)Organ.Heart].busy[1] = true;
+        Do("point NewHeart", "down", "run 1", "enter Mission0 NewHeart", "up", "run 1");
+        Assert.Equal(OrganAutoPlacer.State.notPlaced, Get<OrganAutoPlacer>("NewHeart").state);
+        Get<AllOrgansCorrectPlaces>("AllOrgansCorrectPlaces").AllPlaces[(int)Organ.Heart].busy[1] = false;
+        Do("exit Mission0 NewHeart", "hit Heart Scalpel 5", "point Heart", "down", "run 1", "mouse 400 100", "run 40");
         Vector3 p = Screen("Heart");
         Assert.InRange(p.x, 395, 405);
         Assert.InRange(p.y, 95, 105);
@@ -331,9 +335,10 @@ public class OperationTests : Play
     {
         Menu();
         Level(1);
+        Get<tgGame>("tgGame").scoresOnCurrentLevel = 100;
         Do("call tgGame WinWithStars 7");
         Assert.True(Active("StarOn2"));
-        Assert.Equal(new[] { 3, 2 }, new[] { Pref("levelStars1"), Pref("levelOpened") });
+        Assert.Equal(new[] { 3, 2, 100 }, new[] { Pref("levelStars1"), Pref("levelOpened"), Pref("scores") });
         Do("call tgGame WinWithStars 0");
         Assert.True(Active("StarOn0") && !Active("StarOn1"));
         Assert.Equal(new[] { 1, 2 }, new[] { Pref("levelStars1"), Pref("levelOpened") });
