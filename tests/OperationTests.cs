@@ -30,10 +30,11 @@ public class OperationTests : Play
     public void DraggedOrganFollowsThePointerAndSettlesInAFreeSlotOfItsType()
     {
         Level(0);
-        Get<AllOrgansCorrectPlaces>("AllOrgansCorrectPlaces").AllPlaces[(int)Organ.Heart].busy[1] = true;
+        bool[] heartSlotsBusy = Get<AllOrgansCorrectPlaces>("AllOrgansCorrectPlaces").AllPlaces[(int)Organ.Heart].busy;
+        heartSlotsBusy[1] = true;
         Do("point NewHeart", "down", "run 1", "enter Mission0 NewHeart", "up", "run 1");
         Assert.Equal(OrganAutoPlacer.State.notPlaced, Get<OrganAutoPlacer>("NewHeart").state);
-        Get<AllOrgansCorrectPlaces>("AllOrgansCorrectPlaces").AllPlaces[(int)Organ.Heart].busy[1] = false;
+        heartSlotsBusy[1] = false;
         Do("exit Mission0 NewHeart", "hit Heart Scalpel 5", "point Heart", "down", "run 1", "mouse 400 100", "run 40");
         Vector3 p = Screen("Heart");
         Assert.InRange(p.x, 395, 405);
