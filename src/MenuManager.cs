@@ -246,7 +246,7 @@ public class MenuManager : MonoBehaviour {
 			}
 			// Ids under 100 are tools; anything else leaves the cell empty.
 			if(ItemsInCellsID[i] < 100){
-				ItemsInCells[i] = Instantiate(Items[ItemsInCellsID[i]], TakenItemCells[i].transform.position, Items[ItemsInCellsID[i]].transform.rotation) as GameObject;
+				ItemsInCells[i] = Instantiate(Items[ItemsInCellsID[i]], TakenItemCells[i].transform.position, Items[ItemsInCellsID[i]].transform.rotation);
 				ItemsInCells[i].transform.SetParent(TakenItemCells[i].transform);
 				ItemsInCells[i].transform.localPosition = Items[ItemsInCellsID[i]].transform.localPosition;
 				// Shown at 80% of the prefab scale to fit inside the cell.
@@ -458,7 +458,7 @@ public class MenuManager : MonoBehaviour {
 			if (money >= 250) {
 				UpdateMoney(-250);
 				PlayerPrefs.SetInt ("syringes", syr + 1);
-				GameObject syringe = Instantiate (Syringe) as GameObject;
+				GameObject syringe = Instantiate (Syringe);
 				syringe.transform.parent = SupplyTakenCells [syr].transform;
 				syringe.transform.localPosition = Syringe.transform.localPosition;
 				syringe.transform.rotation = Syringe.transform.rotation;
@@ -511,7 +511,7 @@ public class MenuManager : MonoBehaviour {
 	void SetSupplies(){
 		int syr = PlayerPrefs.GetInt ("syringes", 0);
 		for (int i = 0; i < syr; i++) {
-			GameObject syringe = Instantiate (Syringe) as GameObject;
+			GameObject syringe = Instantiate (Syringe);
 			syringe.transform.parent = SupplyTakenCells [i].transform;
 			syringe.transform.localPosition = Syringe.transform.localPosition;
 			syringe.transform.rotation = Syringe.transform.rotation;

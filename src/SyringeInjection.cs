@@ -28,7 +28,7 @@ public class SyringeInjection : MonoBehaviour {
                 // marked on every valid touch.
                 if (SyringeTextTimer < Time.time)
                 {
-                    GameObject go = (GameObject)Instantiate(AnaesteticText, other.transform.position, Quaternion.identity);
+                    GameObject go = Instantiate(AnaesteticText, other.transform.position, Quaternion.identity);
                     go.SetActive(true);
                     SyringeTextTimer = Time.time + 3.0f;
                 }

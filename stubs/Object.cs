@@ -28,17 +28,17 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object
         {
             Transform t = ((GameObject)(Object)original).transform;
-            return (T)Instantiate(original, t.position, t.rotation);
+            return Instantiate(original, t.position, t.rotation);
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject copy = Engine.Clone((GameObject)original, null);
+            GameObject copy = Engine.Clone((GameObject)(Object)original, null);
             copy.name = original.name + "(Clone)";
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             Engine.Wake(copy, true);
-            return copy;
+            return (T)(Object)copy;
         }
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
