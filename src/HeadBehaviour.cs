@@ -8,8 +8,8 @@ public class HeadBehaviour : MonoBehaviour {
     public Texture EyesClose;
     public GameManager gm;
     public Renderer mr;
-    private float blinkTimer;
-    private float blinkInterval;
+    private float eyesOpenTime;
+    private float nextBlinkTime;
     public bool CloseYourEyes;
 
     void Start ()
@@ -31,22 +31,22 @@ public class HeadBehaviour : MonoBehaviour {
         {
             if (!blink)
             {
-                if (blinkInterval < Time.time)
+                if (nextBlinkTime < Time.time)
                 {
                     blink = true;
                     mr.material.mainTexture = EyesClose;
                     // Eyes stay shut for a random 0.5 to 1 second.
-                    blinkTimer = Time.time + Random.Range(1.5f - 1f, 1.5f - 0.5f);
+                    eyesOpenTime = Time.time + Random.Range(1.5f - 1f, 1.5f - 0.5f);
                 }
             }
             else
             {
-                if (blinkTimer < Time.time)
+                if (eyesOpenTime < Time.time)
                 {
                     blink = false;
                     mr.material.mainTexture = EyesOpen;
                     // Next blink comes 5 to 12 seconds after the eyes reopen.
-                    blinkInterval = Time.time + Random.Range(5 * 1f, 5 * 1f + 7f);
+                    nextBlinkTime = Time.time + Random.Range(5 * 1f, 5 * 1f + 7f);
                 }
             }
         }

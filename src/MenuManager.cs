@@ -299,12 +299,12 @@ public class MenuManager : MonoBehaviour {
 	/// </summary>
 	public void BTN_RandomLevel(){
 		bool loop = true;
-		int ii = 0;
+		int level = 0;
 		while(loop){
-			ii = Random.Range(0,30);
-			if(lvlStars[ii] >= 0){
-				if(ii>=10){
-					if(ii<20){
+			level = Random.Range(0,30);
+			if(lvlStars[level] >= 0){
+				if(level>=10){
+					if(level<20){
 						if(StarsTotal >= 15){
 							loop = false;
 						}
@@ -319,8 +319,8 @@ public class MenuManager : MonoBehaviour {
 			}
 		}
 
-		Debug.Log("Will be loaded level " + ii);
-		PlayerPrefs.SetInt("levelCurrent",ii);
+		Debug.Log("Will be loaded level " + level);
+		PlayerPrefs.SetInt("levelCurrent",level);
 	}
 
 	/// <summary>

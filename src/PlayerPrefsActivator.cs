@@ -9,13 +9,13 @@ public class PlayerPrefsActivator : MonoBehaviour {
 	/// keeps it active.
 	/// </summary>
 	void Awake(){
-		bool temp = true;
+		bool allMatch = true;
 		for(int i = 0; i<PlayerPref.Length; i++){
 			if(PlayerPrefs.GetInt(PlayerPref[i])!=PlayerPrefValue[i]){
-				temp = false;
+				allMatch = false;
 			}
 		}
-		if(temp){
+		if(allMatch){
 			gameObject.SetActive(true);
 		}else{
 			gameObject.SetActive(false);

@@ -1,10 +1,10 @@
 using UnityEngine;
 
 public class Pointer : MonoBehaviour {
-	float a;
+	float phase;
 	public TextMesh text;
 	Rigidbody _rb;
-	Vector3 pv;
+	Vector3 hintPosition;
 	public GameObject arrow;
 
 	float speed = 4.0F;
@@ -16,15 +16,15 @@ public class Pointer : MonoBehaviour {
 	public void StartAnim(string txt, Rigidbody rb, Vector3 pos){
 		text.text = txt;
 		_rb = rb;
-		pv = pos;
+		hintPosition = pos;
 		transform.position = pos;
 	}
 
 
 	void Update () {
-		a += speed*Time.deltaTime;
+		phase += speed*Time.deltaTime;
 		// Arrow bobs 1 unit above the point with a 0.1 amplitude.
-		arrow.transform.position = new Vector3(pv.x, 1f + pv.y + Mathf.Sin(a)*0.1f, pv.z);
+		arrow.transform.position = new Vector3(hintPosition.x, 1f + hintPosition.y + Mathf.Sin(phase)*0.1f, hintPosition.z);
 		if(_rb.velocity.magnitude>1f){
 			gameObject.SetActive(false);
 		}

@@ -2,15 +2,15 @@ using UnityEngine;
 
 public class SpringAmplificator : MonoBehaviour {
 	private ConfigurableJoint cj;
-	private SoftJointLimitSpring ccc;
+	private SoftJointLimitSpring limitSpring;
 	private float MaxSpringPower = 550;
 	private float SpringPowerAcceleration = 150;
 
 	// Use this for initialization
 	void Start () {
 		cj = GetComponent<ConfigurableJoint>();
-		ccc = new SoftJointLimitSpring();
-		ccc.damper = 200;
+		limitSpring = new SoftJointLimitSpring();
+		limitSpring.damper = 200;
 	}
 	
 	// Update is called once per frame
@@ -19,16 +19,16 @@ public class SpringAmplificator : MonoBehaviour {
 		// connection.
 		if (cj.connectedBody == null)
 		{
-			ccc.spring = 0;
-			cj.linearLimitSpring = ccc;
+			limitSpring.spring = 0;
+			cj.linearLimitSpring = limitSpring;
 			return;
 		}
 		if (cj.linearLimitSpring.spring < MaxSpringPower)
 		{
 			// Grows by 150 per second. From zero it passes 550 after about 3.7 s and can overshoot
 			// by one frame's step.
-			ccc.spring = cj.linearLimitSpring.spring + SpringPowerAcceleration * Time.deltaTime;
-			cj.linearLimitSpring = ccc;
+			limitSpring.spring = cj.linearLimitSpring.spring + SpringPowerAcceleration * Time.deltaTime;
+			cj.linearLimitSpring = limitSpring;
 		}
 	}
 }

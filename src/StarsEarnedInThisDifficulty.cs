@@ -9,12 +9,12 @@ public class StarsEarnedInThisDifficulty : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		txt = GetComponent<Text>();
-        int before = 0;
+        int starsEarned = 0;
         for(int i = 0; i < 10; i++)
         {
             // Sums the ten levels of this difficulty; negative values count as zero.
-            before += Mathf.Max(0, MenuManager.Instance.lvlStars[Difficulty * 10 + i]);
+            starsEarned += Mathf.Max(0, MenuManager.Instance.lvlStars[Difficulty * 10 + i]);
         }
-		txt.text = before.ToString();
+		txt.text = starsEarned.ToString();
 	}
 }

@@ -31,8 +31,8 @@ public class gHair : MonoBehaviour {
             {
                 // Uses the other body's speed, not the impulse, so that collider needs a
                 // rigidbody.
-                float f = coll.collider.attachedRigidbody.velocity.magnitude ;
-                if (f > maxForce)
+                float speed = coll.collider.attachedRigidbody.velocity.magnitude ;
+                if (speed > maxForce)
                 {
                     rb.isKinematic = false;
                     GameObject.Find("GameManager").GetComponent<GameManager>().ChangeBloodLevelDelta(bloodDelta);
@@ -45,8 +45,8 @@ public class gHair : MonoBehaviour {
             {
                 if (rb.isKinematic)
                 {
-                    float f = coll.collider.attachedRigidbody.velocity.magnitude;
-                    if (f > maxForce)
+                    float speed = coll.collider.attachedRigidbody.velocity.magnitude;
+                    if (speed > maxForce)
                     {
                         rb.isKinematic = false;
                         GameObject.Find("GameManager").GetComponent<GameManager>().ChangeBloodLevelDelta(bloodDelta);

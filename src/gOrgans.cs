@@ -40,10 +40,10 @@ public class gOrgans : MonoBehaviour
             {
 
                 // Colliders tagged "inst" must have an attached Rigidbody.
-                float value = coll.collider.attachedRigidbody.velocity.magnitude;
+                float speed = coll.collider.attachedRigidbody.velocity.magnitude;
              
                 
-                if (value > maxForce)
+                if (speed > maxForce)
                 {
                     rb.isKinematic = false;
 
@@ -53,8 +53,8 @@ public class gOrgans : MonoBehaviour
                     }
                     // Later scenes bleed more. With CurrentScene 4 the factor is 1 + 4 * 0.15 =
                     // 1.6, so a bloodDelta of 1 adds 1.6.
-                    float scenedMod = 1 + GameManager.Instance.CurrentScene * 0.15f;
-                    GameManager.Instance.ChangeBloodLevelDelta(bloodDelta * scenedMod);
+                    float sceneModifier = 1 + GameManager.Instance.CurrentScene * 0.15f;
+                    GameManager.Instance.ChangeBloodLevelDelta(bloodDelta * sceneModifier);
                 }                
             }
         }

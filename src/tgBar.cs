@@ -5,7 +5,6 @@ public class tgBar : MonoBehaviour
 {
     public int current = 100;
     public int max = 100;
-    private float f;
     private Image img;
 
     void Awake()

@@ -42,7 +42,6 @@ public class tgGame : MonoBehaviour
     public GameObject[] starsOff;
 
     bool isMainMenu;
-    int qwe;
 
     /// <summary>
     /// Writes defaults only for missing keys. levelMax is stored only from the main menu scene, so
@@ -126,7 +125,7 @@ public class tgGame : MonoBehaviour
             }
         }
         LoadL();
-    } // void LoadPrefs
+    } // void PlayerLoadPrefs
 
     public void LoadL()
     {

@@ -15,21 +15,21 @@ public class tgShowHide : MonoBehaviour
 
     public bool invert = false;
 
-    bool b;
+    bool anyMenuActive;
 
     void Update()
     {
         if (!invert)
         {
-            b = false;
+            anyMenuActive = false;
             foreach (GameObject l in menu)
             {
                 if (l.activeSelf)
                 {
-                    b = true;
+                    anyMenuActive = true;
                 }
             }
-            if (b == true)
+            if (anyMenuActive == true)
             {
                 if (btn1.activeSelf == false)
                 {
@@ -54,15 +54,15 @@ public class tgShowHide : MonoBehaviour
         }
         else
         {
-            b = false;
+            anyMenuActive = false;
             foreach (GameObject l in menu)
             {
                 if (l.activeSelf)
                 {
-                    b = true;
+                    anyMenuActive = true;
                 }
             }
-            if (b == true)
+            if (anyMenuActive == true)
             {
                 if (img.raycastTarget == true)
                 {
