@@ -36,7 +36,7 @@ public class HeadBehaviour : MonoBehaviour {
                     blink = true;
                     mr.material.mainTexture = EyesClose;
                     // Eyes stay shut for a random 0.5 to 1 second.
-                    eyesOpenTime = Time.time + Random.Range(1.5f - 1f, 1.5f - 0.5f);
+                    eyesOpenTime = Time.time + Random.Range(0.5f, 1f);
                 }
             }
             else
@@ -46,7 +46,7 @@ public class HeadBehaviour : MonoBehaviour {
                     blink = false;
                     mr.material.mainTexture = EyesOpen;
                     // Next blink comes 5 to 12 seconds after the eyes reopen.
-                    nextBlinkTime = Time.time + Random.Range(5 * 1f, 5 * 1f + 7f);
+                    nextBlinkTime = Time.time + Random.Range(5f, 12f);
                 }
             }
         }
